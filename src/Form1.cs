@@ -113,6 +113,7 @@ namespace BRITETO.Printer.FunctionSimple
                 }
                 else
                 {
+                    CapESC();
 
                     if (sender == this.btnPrintConfigInfo)
                     {
@@ -121,8 +122,9 @@ namespace BRITETO.Printer.FunctionSimple
                             this.printer.OpenPort();
                         }
                         byte[] cmd = null;
-                        // IsESC starts at -1. Only the value 1 selects the first sequence; any
-                        // other value sends the second.
+                        // CapESC sets IsESC: 1 only for a dual-protocol printer that answers ESC
+                        // mode. Only the value 1 selects the first sequence; any other value
+                        // sends the second.
                         if (IsESC == 1)
                         {
                             cmd = new byte[] { 0x1d, 0x28, 0x41, 0x02, 0x00, 0x00, 0x02 };
