@@ -14,7 +14,7 @@ namespace BRITETO.Printer.FunctionSimple
         public FormPrinterTestAbout()
         {
             InitializeComponent();
-            lblProduct.Text = Application.ProductName + " V" + Application.ProductVersion;
+            lblProduct.Text = Application.ProductName + " V" + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
         }
 
         private void btnOK_Click(object sender, EventArgs e)
