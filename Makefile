@@ -11,7 +11,7 @@ build:
 	dotnet build tests/Tests.csproj
 
 test: build
-	xvfb-run -a env $(PRELOAD) mono $(XUNIT) tests/bin/Debug/net48/Tests.dll -parallel none
+	xvfb-run -a env $(PRELOAD) mono $(XUNIT) tests/bin/Debug/net48/Tests.dll -parallel none -noshadow
 
 run: build
 	mkdir -p "$(REGISTRY)"

@@ -381,6 +381,16 @@ namespace BRITETO.Printer.FunctionSimple
         private void helpDocumentationToolStripMenuItem_Click(object sender, EventArgs e)
         {
             String strCurrCultureName = Thread.CurrentThread.CurrentUICulture.Name.ToString();
+            // The help documents sit in the Help folder beside the program, one per culture.
+            string strHelpDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help");
+            if (!System.IO.File.Exists(System.IO.Path.Combine(strHelpDir, strCurrCultureName + ".txt")))
+            {
+                strCurrCultureName = "en-US";
+            }
+            ShellExecute(IntPtr.Zero, new StringBuilder("Open"),
+                new StringBuilder(strCurrCultureName + ".txt"),
+                new StringBuilder(""),
+                new StringBuilder(strHelpDir), 1);
         }
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
@@ -562,10 +572,9 @@ namespace BRITETO.Printer.FunctionSimple
                             // The four reply bytes form one big-endian count with the first byte
                             // highest, so 00 00 03 E8 gives 1000.
                             long intLen = readBytes[0] * 256 * 256 * 256 + readBytes[1] * 256 * 256 + readBytes[2] * 256 + readBytes[3];
-                            // Integer division runs first, so the last digit is dropped before
-                            // scaling: 1000 and 1005 both give 300, and the label then shows 300 /
-                            // 100 = 3.
-                            intLen = intLen / 10 * 3;
+                            // The count is scaled by 3 before the integer division, so 1005 gives
+                            // 301 and the label then shows 301 / 100 = 3.01.
+                            intLen = intLen * 3 / 10;
                             lblPrintLength.Text = (intLen / 100f).ToString();
                             this.lblM.Visible = true;
                             this.lblM.Left = this.lblPrintLength.Left + this.lblPrintLength.Width;
@@ -588,8 +597,8 @@ namespace BRITETO.Printer.FunctionSimple
                         Thread.Sleep(20);
                         byte[] readBytes = new byte[4];
                         // Three bytes give major.minor.patch, and a fourth nonzero byte adds a
-                        // suffix to the version text. The buffer has room for four bytes.
-                        int intReturn = this.printer.ReadData(ref readBytes, 0, 3);
+                        // suffix to the version text. Up to four bytes are read.
+                        int intReturn = this.printer.ReadData(ref readBytes, 0, 4);
                         if (intReturn == 3)
                         {
                             lblFirmwareVer.Text = "V " + readBytes[0] + "." + readBytes[1] + "." + readBytes[2];
