@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using System.Windows.Forms;
 
 using BRITETO.Printer.FunctionSimple;
@@ -10,18 +9,11 @@ public class DialogTests
 {
     private static void PrintText(string model, string options, string expected)
     {
-        using (Printer printer = new Printer(options))
-        using (FormFunctionTest form = Ui.Open())
+        Assert.Contains(expected, Ui.LogOfClick(null, options, model, "btnPrintText", delegate(Form dialog)
         {
-            Ui.Choose(form, model, "COM", printer.Link);
-            Ui.Click(form, "btnPrintText", delegate(Form dialog)
-            {
-                Ui.Find<TextBox>(dialog, "txtText").Text = "Hello\r\nWorld";
-                Ui.Find<Button>(dialog, "btnPrint").PerformClick();
-            });
-            Thread.Sleep(300);
-            Assert.Contains(expected, printer.Log);
-        }
+            Ui.Find<TextBox>(dialog, "txtText").Text = "Hello\r\nWorld";
+            Ui.Find<Button>(dialog, "btnPrint").PerformClick();
+        }));
     }
 
     [Fact]
@@ -58,41 +50,30 @@ public class DialogTests
     {
         foreach (string role in new string[] { "-Factory", null })
         {
-            using (Printer printer = new Printer())
-            using (FormFunctionTest form = Ui.Open(role))
+            string log = Ui.LogOfClick(role, "", "HLP106B", "btnParameterSetting", delegate(Form dialog)
             {
-                Ui.Choose(form, "HLP106B", "COM", printer.Link);
-                Ui.Click(form, "btnParameterSetting", delegate(Form dialog)
-                {
-                    Assert.Equal(role != null, Ui.Find<ComboBox>(dialog, "cboProtocol").Visible);
-                    Assert.Equal("TSC", Ui.Find<ComboBox>(dialog, "cboProtocol").Text);
-                    Ui.Find<ComboBox>(dialog, "cboProtocol").SelectedIndex = 1;
-                    Ui.Find<NumericUpDown>(dialog, "numDensity").Value = 12;
-                    Ui.Find<NumericUpDown>(dialog, "numSpeed").Value = 6;
-                    Ui.Find<Button>(dialog, "btnSet").PerformClick();
-                });
-                Thread.Sleep(300);
-                Assert.Contains("CMD SETDENSITY12\nCMD SETSPEED6\n", printer.Log);
-                Assert.Equal(role != null, printer.Log.Contains("CMD SETPROTOCOL1\n"));
-            }
+                Assert.Equal(role != null, Ui.Find<ComboBox>(dialog, "cboProtocol").Visible);
+                Assert.Equal("TSC", Ui.Find<ComboBox>(dialog, "cboProtocol").Text);
+                Ui.Find<ComboBox>(dialog, "cboProtocol").SelectedIndex = 1;
+                Ui.Find<NumericUpDown>(dialog, "numDensity").Value = 12;
+                Ui.Find<NumericUpDown>(dialog, "numSpeed").Value = 6;
+                Ui.Find<Button>(dialog, "btnSet").PerformClick();
+            });
+            Assert.Contains("CMD SETDENSITY12\nCMD SETSPEED6\n", log);
+            Assert.Equal(role != null, log.Contains("CMD SETPROTOCOL1\n"));
         }
     }
 
     [Fact]
     public void ClearLearnFlag()
     {
-        using (Printer printer = new Printer())
-        using (FormFunctionTest form = Ui.Open("-Factory"))
+        string result = null;
+        Assert.Contains("CMD CLSLEARN", Ui.LogOfClick("-Factory", "", "KM-100", "btnCLSLearnFlag", delegate(Form dialog)
         {
-            Ui.Choose(form, "KM-100", "COM", printer.Link);
-            Ui.Click(form, "btnCLSLearnFlag", delegate(Form dialog)
-            {
-                Ui.Find<Button>(dialog, "btnClear").PerformClick();
-                Assert.Equal("The clear learn flag command was sent.", Ui.Find<Label>(dialog, "lblResult").Text);
-            });
-            Thread.Sleep(300);
-            Assert.Contains("CMD CLSLEARN", printer.Log);
-        }
+            Ui.Find<Button>(dialog, "btnClear").PerformClick();
+            result = Ui.Find<Label>(dialog, "lblResult").Text;
+        }));
+        Assert.Equal("The clear learn flag command was sent.", result);
     }
 
     [Fact]

@@ -109,6 +109,21 @@ public static class Ui
         Drive(delegate { Find<Button>(form, button).PerformClick(); }, onModal ?? delegate { });
     }
 
+    /// <summary>
+    /// Clicks the button with the model chosen on a new stand-in's port; returns the stand-in's log.
+    /// </summary>
+    public static string LogOfClick(string role, string options, string model, string button, Action<Form> onModal = null)
+    {
+        using (Printer printer = new Printer(options))
+        using (FormFunctionTest form = Open(role))
+        {
+            Choose(form, model, "COM", printer.Link);
+            Click(form, button, onModal);
+            Thread.Sleep(300);
+            return printer.Log;
+        }
+    }
+
     /// <summary>Clicks item of the menu, Language (0) or Help (1).</summary>
     public static void Menu(Form form, int menu, int item)
     {

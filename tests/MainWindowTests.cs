@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -47,27 +46,14 @@ public class MainWindowTests
     [Fact]
     public void SelfTestOnTscPrinter()
     {
-        using (Printer printer = new Printer())
-        using (FormFunctionTest form = Ui.Open())
-        {
-            Ui.Choose(form, "KM-100", "COM", printer.Link);
-            Ui.Click(form, "btnPrintConfigInfo");
-            Thread.Sleep(300);
-            Assert.Contains("DATA b'SELFTEST\\r\\n'", printer.Log);
-        }
+        Assert.Contains("DATA b'SELFTEST\\r\\n'", Ui.LogOfClick(null, "", "KM-100", "btnPrintConfigInfo"));
     }
 
     [Fact]
     public void SelfTestOnDualProtocolPrinterInEscMode()
     {
-        using (Printer printer = new Printer("--protocol esc"))
-        using (FormFunctionTest form = Ui.Open())
-        {
-            Ui.Choose(form, "KM-118", "COM", printer.Link);
-            Ui.Click(form, "btnPrintConfigInfo");
-            Thread.Sleep(300);
-            Assert.Contains("CMD GETPROTOCOL\nDATA b'\\x1d(A\\x02\\x00\\x00\\x02'", printer.Log);
-        }
+        Assert.Contains("CMD GETPROTOCOL\nDATA b'\\x1d(A\\x02\\x00\\x00\\x02'",
+            Ui.LogOfClick(null, "--protocol esc", "KM-118", "btnPrintConfigInfo"));
     }
 
     [Fact]
@@ -85,14 +71,7 @@ public class MainWindowTests
     [Fact]
     public void StartLearn()
     {
-        using (Printer printer = new Printer())
-        using (FormFunctionTest form = Ui.Open())
-        {
-            Ui.Choose(form, "KM-100", "COM", printer.Link);
-            Ui.Click(form, "btnStartLearn");
-            Thread.Sleep(300);
-            Assert.Contains("CMD LEARN", printer.Log);
-        }
+        Assert.Contains("CMD LEARN", Ui.LogOfClick(null, "", "KM-100", "btnStartLearn"));
     }
 
     [Fact]
