@@ -65,7 +65,6 @@ namespace BRITETO.EntLib.Ports
         public ComPort(string portName, int baudRate)
         {
             serialPort = new SerialPort(portName, baudRate);
-            serialPort.ReadTimeout = 300;
             serialPort.ErrorReceived += delegate(object sender, SerialErrorReceivedEventArgs e)
             {
                 if (Error != null)
