@@ -303,11 +303,10 @@ namespace BRITETO.Printer.FunctionSimple
         private void DataReceivedAction(byte[] data)
         {
             byte[] temp = new byte[16];
-            int len = this.currentPort.ReadData(temp, 0, 16);
            
             if (data == null || data.Length == 0)
             {
-                int recv = this.currentPort.ReadData(temp, 0, 16);
+                int len = this.currentPort.ReadData(temp, 0, 16);
                 data = new byte[len];
                 for (int i = 0; i < len; i++)
                 {
@@ -330,6 +329,7 @@ namespace BRITETO.Printer.FunctionSimple
                 {
                     temp1[dataReceived.Length + i] = data[i];
                 }
+                this.dataReceived = temp1;
             }
         }
 
@@ -530,9 +530,11 @@ namespace BRITETO.Printer.FunctionSimple
                         regKmDrivers = regSoft.OpenSubKey("Printer Utility Tool");
                     }
 
+                    regSoft.Close();
                     if (regKmDrivers != null)
                     {
                         lblDriverVer.Text = regKmDrivers.GetValue("Version").ToString();
+                        regKmDrivers.Close();
                     }
 
                     if (this.portChanged)
