@@ -59,7 +59,6 @@ namespace BRITETO.Printer.FunctionSimple
         public FormFunctionTest()
         {
             InitializeComponent();
-            string str = Thread.CurrentThread.CurrentUICulture.Name;  
             ucPrinterListWithConfigure1.PrinterListChanged += new EventHandler(this.PrinterListChanged);
             // This flag is cleared here; CurrentCulture sets it before closing the form.
             Program.isRun = false;
@@ -380,7 +379,7 @@ namespace BRITETO.Printer.FunctionSimple
 
         private void helpDocumentationToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            String strCurrCultureName = Thread.CurrentThread.CurrentUICulture.Name.ToString();
+            String strCurrCultureName = Thread.CurrentThread.CurrentUICulture.Name;
             // The help documents sit in the Help folder beside the program, one per culture.
             string strHelpDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help");
             if (!System.IO.File.Exists(System.IO.Path.Combine(strHelpDir, strCurrCultureName + ".txt")))
