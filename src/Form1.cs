@@ -163,9 +163,9 @@ namespace BRITETO.Printer.FunctionSimple
                     }
                     else if (sender == this.btnCLSLearnFlag)
                     {
-                        FormCLSLearnFlag frmPrintText = new FormCLSLearnFlag();
-                        frmPrintText.SetPrinter(this.printer);
-                        frmPrintText.ShowDialog();
+                        FormCLSLearnFlag frmCLSLearnFlag = new FormCLSLearnFlag();
+                        frmCLSLearnFlag.SetPrinter(this.printer);
+                        frmCLSLearnFlag.ShowDialog();
                     }
                     else if (sender == this.btnStartLearn)
                     {
@@ -649,7 +649,7 @@ namespace BRITETO.Printer.FunctionSimple
                 // 1 of them holds the last digit of the year, and indexes 2-3 hold a two-digit
                 // week number.
                 printerId = printerId.Substring(printerId.Length - 8);
-                string strA = printerId.Substring(2, 2);
+                string strWeek = printerId.Substring(2, 2);
                 System.DateTime date = DateTime.Now;
                 // The first three digits come from the clock year, so the decade is always the
                 // current one.
@@ -657,7 +657,7 @@ namespace BRITETO.Printer.FunctionSimple
 
                 // int.Parse throws on a non-digit week field, and the exception reaches the catch
                 // in tabPrinter_SelectedIndexChanged. Week 1 is always reported as January 1.
-                if (int.Parse(strA) == 1)
+                if (int.Parse(strWeek) == 1)
                 {
                     return year + "-01-01";
                 }
@@ -665,10 +665,10 @@ namespace BRITETO.Printer.FunctionSimple
                 {
                     // Week n starts at January 1 plus (n - 1) * 7 days, so week 03 gives January
                     // 15 before the shift below.
-                    var dt = DateTime.Parse(year + "-01-01").AddDays((int.Parse(strA) - 1) * 7);
-                    var week = dt.DayOfWeek.ToString();
+                    var dt = DateTime.Parse(year + "-01-01").AddDays((int.Parse(strWeek) - 1) * 7);
+                    var dayOfWeek = dt.DayOfWeek.ToString();
                     var addDay = 0;
-                    switch (week)
+                    switch (dayOfWeek)
                     {
                         case "Monday":
                             addDay = 0;
