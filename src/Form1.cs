@@ -367,14 +367,12 @@ namespace BRITETO.Printer.FunctionSimple
 
         private void englishToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string culture = "en-US";
-            CurrentCulture(culture);
+            CurrentCulture("en-US");
         }
 
         private void chineseToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string culture = "zh-CN";
-            CurrentCulture(culture);
+            CurrentCulture("zh-CN");
         }
 
         private void helpDocumentationToolStripMenuItem_Click(object sender, EventArgs e)
@@ -650,10 +648,9 @@ namespace BRITETO.Printer.FunctionSimple
                 // week number.
                 printerId = printerId.Substring(printerId.Length - 8);
                 string strWeek = printerId.Substring(2, 2);
-                System.DateTime date = DateTime.Now;
                 // The first three digits come from the clock year, so the decade is always the
                 // current one.
-                string year = date.Year.ToString().Substring(0, 3) + printerId.Substring(1, 1);
+                string year = DateTime.Now.Year.ToString().Substring(0, 3) + printerId.Substring(1, 1);
 
                 // int.Parse throws on a non-digit week field, and the exception reaches the catch
                 // in tabPrinter_SelectedIndexChanged. Week 1 is always reported as January 1.
